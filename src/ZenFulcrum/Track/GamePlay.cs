@@ -235,7 +235,7 @@ namespace ZenFulcrum.Track
 
         void StopTrainSound()
         {
-
+            GetComponent<AudioSource>().Stop();
         }
 
         /// <summary>
