@@ -126,7 +126,7 @@ namespace UnityEngine
         {
             var direction = target.position - position;
             if (direction.magnitude > 0)
-                forward = direction * (1 / direction.magnitude);
+                forward = direction.normalized;
         }
 
         /// <summary>The direct child of that name, else null.</summary>
@@ -177,6 +177,7 @@ namespace UnityEngine
         }
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        public Vector3 normalized => this * (1 / magnitude);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);

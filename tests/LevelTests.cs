@@ -39,8 +39,7 @@ public class LevelTests
         for (int k = 0; k < 4; k++)
         {
             var passenger = level.Passengers[k];
-            var toTarget = level.Targets[k].transform.position - starts[k];
-            var facing = toTarget * (1 / toTarget.magnitude);
+            var facing = (level.Targets[k].transform.position - starts[k]).normalized;
             Near(starts[k] + facing, passenger.transform.position);
             Near(facing, passenger.transform.forward);
             Enter(passenger, level.Targets[(k + 1) % 4].name);
