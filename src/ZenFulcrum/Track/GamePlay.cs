@@ -35,7 +35,7 @@ namespace ZenFulcrum.Track
         private bool IsLightOn;
         public GameObject BarrierHitText;
         public AudioMixer AudioManager;
-        private bool IsBridgeCamAcvtive;
+        private bool IsBridgeCamActive;
         private bool IsCockpitViewActive;
 
 
@@ -189,7 +189,7 @@ namespace ZenFulcrum.Track
                 // The first bridge trigger switches to the bridge camera and a later one switches
                 // to front right. i is not changed here, so the next button press carries on from
                 // its earlier step.
-                if(!IsBridgeCamAcvtive)
+                if(!IsBridgeCamActive)
                 {
                     // Find returns null unless an active object named "Cockpit" exists, so the
                     // cockpit view is hidden only while it is showing.
@@ -199,7 +199,7 @@ namespace ZenFulcrum.Track
                         CockpitCamera.SetActive(false);
                     }
                     BridgeCam.SetActive(true);
-                    IsBridgeCamAcvtive = true;
+                    IsBridgeCamActive = true;
                 }
                 else
                 {
