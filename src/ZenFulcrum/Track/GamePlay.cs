@@ -22,8 +22,8 @@ namespace ZenFulcrum.Track
         public GameObject BackCamRight;
         public GameObject BackCamLeft;
         public GameObject BridgeCam;
-        int i;
-        int j;
+        int CamViewStep;
+        int StepsAtEndPoint;
         GameObject Door1;
         GameObject Door2;
         GameObject Door3;
@@ -49,12 +49,12 @@ namespace ZenFulcrum.Track
 
         /// <summary>
         /// Each press moves to the next view: cockpit, front right, front left, mid right, mid
-        /// left, back right, back left, then cockpit again. i holds the next step, 0 to 6. Step 0
-        /// also turns off the station camera, which is the view at the start.
+        /// left, back right, back left, then cockpit again. CamViewStep holds the next step, 0 to
+        /// 6. Step 0 also turns off the station camera, which is the view at the start.
         /// </summary>
         public void OnChangeCamView()
         {
-            if (i == 0)
+            if (CamViewStep == 0)
             {
                 BackCamLeft.SetActive(false);
                 StationCam.SetActive(false);
@@ -63,55 +63,55 @@ namespace ZenFulcrum.Track
                 // Once set, this is never cleared, so the FrontCamActive trigger no longer
                 // switches views itself.
                 IsCockpitViewActive = true;
-                i++;
+                CamViewStep++;
 
             }
-            else if (i == 1)
+            else if (CamViewStep == 1)
             {
                 CockpitImage.SetActive(false);
                 CockpitCamera.SetActive(false);
                 FrontCamRight.SetActive(true);
-                i++;
+                CamViewStep++;
 
             }
-            else if (i == 2)
+            else if (CamViewStep == 2)
             {
                 FrontCamRight.SetActive(false);
                 FrontCamLeft.SetActive(true);
-                i++;
+                CamViewStep++;
 
             }
 
-            else if (i == 3)
+            else if (CamViewStep == 3)
             {
 
                 FrontCamLeft.SetActive(false);
                 MidCamRight.SetActive(true);
-                i++;
+                CamViewStep++;
 
             }
-            else if (i == 4)
+            else if (CamViewStep == 4)
             {
 
                 MidCamRight.SetActive(false);
                 MidCamLeft.SetActive(true);
-                i++;
+                CamViewStep++;
 
             }
 
-            else if (i == 5)
+            else if (CamViewStep == 5)
             {
 
                 MidCamLeft.SetActive(false);
                 BackCamRight.SetActive(true);
-                i++;
+                CamViewStep++;
 
             }
-            else if (i == 6)
+            else if (CamViewStep == 6)
             {
                 BackCamRight.SetActive(false);
                 BackCamLeft.SetActive(true);
-                i = 0;
+                CamViewStep = 0;
 
             }
 
@@ -121,16 +121,16 @@ namespace ZenFulcrum.Track
 
         }
         /// <summary>
-        /// j counts physics steps spent inside the EndPoint trigger. Completion needs more than
-        /// 200, so the train must stay there a while. At the default 0.02 s fixed step, 201 steps
-        /// is about 4 seconds.
+        /// StepsAtEndPoint counts physics steps spent inside the EndPoint trigger. Completion needs
+        /// more than 200, so the train must stay there a while. At the default 0.02 s fixed step,
+        /// 201 steps is about 4 seconds.
         /// </summary>
         void OnTriggerStay(Collider Other)
         {
                
             if (Other.gameObject.CompareTag("EndPoint"))
             {
-                if (j > 200)
+                if (StepsAtEndPoint > 200)
                 {
                     AdsManager.Instance.ShowUnityAdd();
                     LevelComplete.SetActive(true);
@@ -140,7 +140,7 @@ namespace ZenFulcrum.Track
                     Destroy(Other.gameObject);
                     UnlockLevels();
                 }
-                j++;
+                StepsAtEndPoint++;
             }
 
 
@@ -187,8 +187,8 @@ namespace ZenFulcrum.Track
             else if (Other.gameObject.CompareTag("BridgeCamCollider"))
             { 
                 // The first bridge trigger switches to the bridge camera and a later one switches
-                // to front right. i is not changed here, so the next button press carries on from
-                // its earlier step.
+                // to front right. CamViewStep is not changed here, so the next button press carries
+                // on from its earlier step.
                 if(!IsBridgeCamActive)
                 {
                     // Find returns null unless an active object named "Cockpit" exists, so the
