@@ -42,8 +42,7 @@ namespace ZenFulcrum.Track
         // Use this for initialization
         void Start()
         {
-            // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on during play.
-            Screen.sleepTimeout = -1;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         }
 
