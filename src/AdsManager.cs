@@ -9,12 +9,12 @@ public class AdsManager
 {
     public static readonly AdsManager Instance = new AdsManager();
 
-    public void ShowUnityAdd()
+    public void ShowUnityAd()
     {
         Advertisement.Show();
     }
 
-    public void ShowHeyzappadd()
+    public void ShowHeyzapAd()
     {
         HZInterstitialAd.Show();
     }

@@ -131,7 +131,7 @@ namespace ZenFulcrum.Track
             {
                 if (StepsAtEndPoint > 200)
                 {
-                    AdsManager.Instance.ShowUnityAdd();
+                    AdsManager.Instance.ShowUnityAd();
                     LevelComplete.SetActive(true);
                     // With timeScale at 0 no further physics steps run, and the EndPoint is
                     // destroyed, so this block and UnlockLevels run only once.
@@ -154,7 +154,7 @@ namespace ZenFulcrum.Track
 				GameObject.Find ("Directional Light").GetComponent<AudioSource> ().Play ();
 				BarrierHitText.SetActive (true);
 				StopTrainSound ();	
-				AdsManager.Instance.ShowHeyzappadd();
+				AdsManager.Instance.ShowHeyzapAd();
 				LevelFail.SetActive (true);
 				Time.timeScale = 0;
 			}
